@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LoadingSceneGUIReciver : MonoBehaviour {
+	
+	
+	void Start()
+	{	
+		
+		this.loadScene ();
+	}
+
+	
+	private void loadScene()
+	{
+		GameManager.LoadSceneWithName (GameManager.LoadNextSceneName, true);
+	}
+	
+	
+}

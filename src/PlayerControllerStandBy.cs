@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerControllerStandBy : MonoBehaviour {
+		
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}
