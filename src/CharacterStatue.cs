@@ -1,0 +1,5 @@
+public enum CharacterStatue {
+	IDLE,
+	SELECT,
+	TouchFoot,
+}

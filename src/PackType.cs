@@ -1,0 +1,4 @@
+public enum PackType {
+	Precent,
+	Luxury,
+}
