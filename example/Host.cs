@@ -9,6 +9,9 @@ public static class Host {
 
 	public const float FrameTime = 1f / 30f;
 
+	// How long a finger's touch lasts: the frames run after a press, a release or a click.
+	public const float TouchTime = 0.1f;
+
 	private static int errorsShown;
 
 	// Starts at the first scene and runs until the start menu shows (the SDK's start, Splash2, the screen scene).
@@ -90,7 +93,7 @@ public static class Host {
 			go.SendMessage("OnPress", false);
 		if (press && release && go != null && go.activeInHierarchy)
 			go.SendMessage("OnClick");
-		Frames(1);
+		Wait(TouchTime);
 		return Screen();
 	}
 
@@ -122,15 +125,47 @@ public static class Host {
 			if (animation != null)
 				sb.AppendLine("model " + go.name + " at " + go.transform.position + (animation.playing != string.Empty ? " playing " + animation.playing : string.Empty) + PlayerState(go));
 		}
+		Ground(sb);
 		foreach (string key in spriteOrder)
 			sb.AppendLine(key + (sprites[key] > 1 ? " x" + sprites[key] : string.Empty));
 		if (Engine.OpenedURL != null)
 			sb.AppendLine("opened URL: " + Engine.OpenedURL);
+		Engine.OpenedURL = null;
 		if (Engine.QuitCalled)
 			sb.AppendLine("quit called");
 		for (; errorsShown < Engine.Errors.Count; errorsShown++)
 			sb.AppendLine("error: " + Engine.Errors[errorsShown]);
 		return sb.ToString();
+	}
+
+	// In a run: the card groups and the items around the player.
+	private static void Ground(StringBuilder sb)
+	{
+		GameObject cards = GameObject.Find("CardContainer");
+		GameObject items = GameObject.Find("ItemContainer");
+		if (cards == null || items == null)
+			return;
+		StringBuilder line = new StringBuilder("cards:");
+		for (int i = 0; i < cards.transform.childCount; i++)
+		{
+			Transform group = cards.transform.GetChild(i);
+			if (group.childCount > 0)
+				line.Append(" " + X(group.GetChild(0).position.x - 0.5f) + ".." + X(group.GetChild(group.childCount - 1).position.x + 0.5f) + " (y " + X(group.GetChild(0).position.y) + ")");
+		}
+		sb.AppendLine(line.ToString());
+		line = new StringBuilder("items:");
+		for (int i = 0; i < items.transform.childCount; i++)
+		{
+			Transform group = items.transform.GetChild(i);
+			for (int j = 0; j < group.childCount; j++)
+				line.Append(" " + group.GetChild(j).name.Replace("(Clone)", string.Empty) + "@" + X(group.GetChild(j).position.x) + "/" + X(group.GetChild(j).position.y));
+		}
+		sb.AppendLine(line.ToString());
+	}
+
+	private static string X(float value)
+	{
+		return value.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	private static string PlayerState(GameObject go)

@@ -11,7 +11,7 @@ public class GameCenter : MonoBehaviour {
 	public UILabel coinLabel;
 	public GameSceneGUIReciver sceneGUI;
 
-	public int LevelUpSteps = 100;
+	public int LevelUpSteps = 20;
 	public float RunSpeedLevel = 0.1f;
 
 	private Transform player;
@@ -30,6 +30,7 @@ public class GameCenter : MonoBehaviour {
 		startX = player.position.x;
 		StartRun = true;
 		GameManager.PlayerCanControl = true;
+		GameManager.PauseGame(false);
 		ShowCoinAndGem();
 
 		EventManager.instance.addEventListener(Events.GET_COIN_EVENT, gameObject, "OnGetCoinSignal");

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A guide page; while it is shown, releasing the jump button closes it (ON_GUIDE_CLOSE_EVENT).
+/// A guide page; while it is open, releasing the jump button closes it (ON_GUIDE_CLOSE_EVENT).
+/// HideObject hides its text only, so the release that follows still closes it.
 /// </summary>
 public class UITpage : MonoBehaviour {
 
@@ -20,7 +21,8 @@ public class UITpage : MonoBehaviour {
 
 	public void HideObject()
 	{
-		gameObject.SetActive(false);
+		NormalPage.SetActive(false);
+		FlyPage.SetActive(false);
 	}
 
 	public void ChangeFlyPage()
