@@ -7,10 +7,8 @@ public class ItemRush : Item {
 	// Use this for initialization
 	void Start () {
 		skillData = GameManager.GetSkillDataWithIndex(4);
-		// Start reads gainList[level-1], but the touch handler reads gainList[level-2] and
-		// overwrites it first.
 		if(skillData.level > 1)
-			step = Mathf.FloorToInt(skillData.gainList[skillData.level-1]);
+			step = Mathf.FloorToInt(skillData.gainList[skillData.level-2]);
 	}
 	
 	// Update is called once per frame
