@@ -13,6 +13,7 @@ public class GameCenter : MonoBehaviour {
 
 	public int LevelUpSteps = 20;
 	public float RunSpeedLevel = 0.1f;
+	public int RevivalRushSteps = 30;
 
 	private Transform player;
 	private float startX;
@@ -114,7 +115,12 @@ public class GameCenter : MonoBehaviour {
 
 	public void OnGetItemRushSignal(Events evt)
 	{
-		rushEndStep = stageStep + (int)evt.arguments["Step"];
+		StartRush((int)evt.arguments["Step"]);
+	}
+
+	private void StartRush(int steps)
+	{
+		rushEndStep = stageStep + steps;
 		AudioController.Play("RushSE");
 		PlayerController.Instance.SetRush(true);
 	}
@@ -125,7 +131,8 @@ public class GameCenter : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Two crystals revive the player; with fewer the shop opens, and closing it asks again.
+	/// Two crystals revive the player, who rushes on at the height Revival sets, over the gap; with fewer
+	/// the shop opens, and closing it asks again.
 	/// </summary>
 	public void OnRevivalSignal(Events evt)
 	{
@@ -135,6 +142,7 @@ public class GameCenter : MonoBehaviour {
 			ShowCoinAndGem();
 			PlayerController.Instance.Revival();
 			GameManager.PlayerCanControl = true;
+			StartRush(RevivalRushSteps);
 		}
 		else
 		{
