@@ -102,6 +102,12 @@ public static class Scenes {
 		return Prefab(go);
 	}
 
+	static void BackAndPlayButtons(GameObject gui)
+	{
+		Button("BackButton", gui, "返回", gui, "buttonClick");
+		Button("PlayButton", gui, "开始游戏", gui, "buttonClick");
+	}
+
 	// A shop row: the shop scene's has a buy button, the upgrade scene's is a button itself.
 	static GameObject ShopItem(string name, bool hasBuyButton)
 	{
@@ -167,8 +173,7 @@ public static class Scenes {
 		GameObject list = Obj("AchievementList", gui);
 		reciver.achievementGUI = list.AddComponent<UIAchievementGUI>();
 		reciver.achievementGUI.Container = list;
-		Button("BackButton", gui, "返回", gui, "buttonClick");
-		Button("PlayButton", gui, "开始游戏", gui, "buttonClick");
+		BackAndPlayButtons(gui);
 		Obj("AchievementSceneManager", null).AddComponent<AchievementSceneManager>();
 	}
 
@@ -183,8 +188,7 @@ public static class Scenes {
 		reciver.MessageBoxGUI = MessageBox("MessageBox", gui);
 		reciver.LoadingGUI = Label("LoadingGUI", gui, "Loading...").gameObject;
 		reciver.AchievementTipPrefab = AchievementTip();
-		Button("BackButton", gui, "返回", gui, "buttonClick");
-		Button("PlayButton", gui, "开始游戏", gui, "buttonClick");
+		BackAndPlayButtons(gui);
 	}
 
 	static void Upgrade()
@@ -197,8 +201,7 @@ public static class Scenes {
 		reciver.SkillItemPrefab = ShopItem("SkillItem", false);
 		reciver.MessageBoxGUI = MessageBox("MessageBox", gui);
 		reciver.soundOnOffButton = Obj("SoundButton", gui).AddComponent<UICheckbox>();
-		Button("BackButton", gui, "返回", gui, "buttonClick");
-		Button("PlayButton", gui, "开始游戏", gui, "buttonClick");
+		BackAndPlayButtons(gui);
 	}
 
 	static void GameOver()

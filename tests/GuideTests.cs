@@ -6,15 +6,6 @@ public class GuideTests : GameTest {
 
 	const string P = "press JumpButton", R = "release JumpButton";
 
-	// Runs host commands; the last screen.
-	static string Run(params string[] lines)
-	{
-		string screen = null;
-		foreach (string line in lines)
-			screen = Host.Run(line);
-		return screen;
-	}
-
 	// Page 1's jump, page 2's jump, double jump and flight, then waits on page 3.
 	static string PlayToPage3()
 	{

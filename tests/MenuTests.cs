@@ -4,15 +4,6 @@ using Xunit;
 // The menu scenes, played through the host.
 public class MenuTests : GameTest {
 
-	// Runs host commands; the last screen.
-	static string Run(params string[] lines)
-	{
-		string screen = null;
-		foreach (string line in lines)
-			screen = Host.Run(line);
-		return screen;
-	}
-
 	[Fact]
 	public void StartUpGoesThroughTheSplashToTheStartMenu()
 	{

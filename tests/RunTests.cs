@@ -4,15 +4,6 @@ using Xunit;
 // The run (the game scene), played through the host.
 public class RunTests : GameTest {
 
-	// Runs host commands; the last screen.
-	static string Run(params string[] lines)
-	{
-		string screen = null;
-		foreach (string line in lines)
-			screen = Host.Run(line);
-		return screen;
-	}
-
 	static Transform Player => GameObject.Find("Player").transform;
 	static float X => Player.position.x;
 	static float Y => Player.position.y;

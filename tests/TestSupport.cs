@@ -44,6 +44,15 @@ public abstract class GameTest {
 			Engine.Step(Host.FrameTime);
 	}
 
+	// Runs host commands; the last screen.
+	protected static string Run(params string[] lines)
+	{
+		string screen = null;
+		foreach (string line in lines)
+			screen = Host.Run(line);
+		return screen;
+	}
+
 	// Starts the host and opens a scene as the editor would.
 	protected static string Open(string scene)
 	{
