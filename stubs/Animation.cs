@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Once, Loop }
 
 	public class AnimationState {
 		public WrapMode wrapMode;
@@ -29,7 +29,7 @@ namespace UnityEngine {
 		public void AddClip (string name, float length) { clips[name] = new AnimationState { length = length }; }
 
 		// As in Unity, a clip that is still playing is not rewound.
-		public void Play (string name) {
+		void Play (string name) {
 			if (IsPlaying(name))
 				return;
 			playing = name;

@@ -19,7 +19,6 @@ namespace UnityEngine {
 
 	public class ControllerColliderHit {
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public class CharacterController : Collider {
@@ -46,7 +45,7 @@ namespace UnityEngine {
 			isGrounded = floor != null;
 			if (isGrounded) {
 				transform.position += new Vector3(0, floor.Max.y - lo.y, 0);
-				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = floor.gameObject, collider = floor });
+				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = floor.gameObject });
 			}
 
 			HashSet<Collider> now = new();

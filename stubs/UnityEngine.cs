@@ -263,8 +263,6 @@ namespace UnityEngine {
 		public int childCount => kids.Count;
 		public Transform GetChild (int index) => kids[index];
 
-		public Transform Find (string childName) => kids.Find(k => k.name == childName);
-
 		public void Rotate (Vector3 eulers) => localRotation = lr * Quaternion.Euler(eulers);
 		public Vector3 TransformDirection (Vector3 direction) => rotation * direction;
 
@@ -350,7 +348,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) => Engine.Logs.Add(Text(message));
-		public static void LogWarning (object message) => Engine.Logs.Add(Text(message));
 		public static void LogError (object message) {
 			Engine.Errors.Add(Text(message));
 			Console.Error.WriteLine(Text(message));
@@ -366,10 +363,7 @@ namespace UnityEngine {
 		public static string GetString (string key, string defaultValue = "") => data.GetValueOrDefault(key) as string ?? defaultValue;
 		public static void SetInt (string key, int value) => data[key] = value;
 		public static void SetString (string key, string value) => data[key] = value;
-		public static bool HasKey (string key) => data.ContainsKey(key);
-		public static void DeleteKey (string key) => data.Remove(key);
 		public static void DeleteAll () => data.Clear();
-		public static void Save () {}
 	}
 
 	public static class Application {

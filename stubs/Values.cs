@@ -15,7 +15,6 @@ namespace UnityEngine {
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 up => new Vector3(0, 1, 0);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -118,10 +117,6 @@ namespace UnityEngine {
 		}
 
 		public static int FloorToInt (float f) => (int)Math.Floor(f);
-		public static float Abs (float f) => Math.Abs(f);
-		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static float Min (float a, float b) => Math.Min(a, b);
-		public static float Max (float a, float b) => Math.Max(a, b);
 	}
 
 	public static class Random {

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween {
-	public enum EaseType { linear, easeOutCubic, easeInOutSine, easeOutBounce }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { linear, easeOutCubic, easeOutBounce }
+	public enum LoopType { none, loop }
 
 	internal static List<iTween> tweens = new();
 
@@ -91,14 +91,6 @@ public class iTween {
 			tweens.Remove(this);
 			if (args["oncomplete"] != null)
 				target.SendMessage((string)args["oncomplete"]);
-		} else if (loop == LoopType.pingPong) {
-			if (kind == 1) {
-				to = to * -1;
-			} else {
-				Vector3 v = from;
-				from = to;
-				to = v;
-			}
 		} else if (kind == 0) {
 			t.position = from;
 		}
