@@ -7,7 +7,7 @@ public class GUIFlyBar : MonoBehaviour {
     public UISprite FlyBarFlashSprite;
     private float maxwidth;
 
-    void Destory()
+    void OnDestroy()
     {
         EventManager.instance.removeAllEventListeners(this.gameObject);
     }

@@ -18,7 +18,7 @@ public class GUIGemBar : MonoBehaviour {
 
 	}
 	
-	void Destory()
+	void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners (this.gameObject);
 	}

@@ -13,7 +13,7 @@ public class GUITipBar : MonoBehaviour {
 	public GUITipBar()
 	{}
 	
-	void Destory()
+	void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners (this.gameObject);
 	}

@@ -25,6 +25,11 @@ public class GameCenter : MonoBehaviour {
 	private int gemMaxCount = 0;
 	private int rushEndStep = -1;
 
+	void OnDestroy()
+	{
+		EventManager.instance.removeAllEventListeners(gameObject);
+	}
+
 	void Start()
 	{
 		player = GameObject.Find("Player").transform;

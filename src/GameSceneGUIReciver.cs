@@ -27,7 +27,7 @@ public class GameSceneGUIReciver : BasicSceneGUIReciver {
 	public GameSceneGUIReciver()
 	{}
 
-	void OnDestory()
+	void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners (this.gameObject);
 	}

@@ -14,13 +14,11 @@ public class ItemCoin : Item
 	// Use this for initialization
 	void Start()
 	{
-		// Only a found Player gets a playerController; an assigned target leaves it null, and
-		// Update then fails.
 		if(target == null)
 		{
 			target = GameObject.Find("Player").transform;
-			playerController = target.gameObject.GetComponent<PlayerController>();
 		}
+		playerController = target.gameObject.GetComponent<PlayerController>();
 		
 		// Stays disabled until first seen, so off-screen coins never run Update.
 		enabled = false;

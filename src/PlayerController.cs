@@ -54,7 +54,7 @@ public class PlayerController : MonoBehaviour {
 	
 	public bool forceStop = false;
 	
-	private void OnDestory()
+	private void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners (gameObject);
 	}
@@ -236,7 +236,7 @@ public class PlayerController : MonoBehaviour {
 	
 	private void moveLogic()
 	{
-		string runAniName = QuickRun;
+		string runAniName = Run;
 		
 		if( isSpeedUP )
 		{
@@ -448,7 +448,7 @@ public class PlayerController : MonoBehaviour {
 	
 	private void recoverNormalSpeed()
 	{
-		iTween.ValueTo(gameObject, iTween.Hash("onupdate", "changeSpeed", "from", moveSpeed, "to", basicSpeed, "time", 3f, "easyType", iTween.EaseType.linear));
+		iTween.ValueTo(gameObject, iTween.Hash("onupdate", "changeSpeed", "from", moveSpeed, "to", basicSpeed, "time", 3f, "easeType", iTween.EaseType.linear));
 		isSpeedUP = false;
 		
 		Events evt = new Events( Events.GET_PLAYER_SPEED_STATUS_EVENT );
@@ -529,7 +529,7 @@ public class PlayerController : MonoBehaviour {
 			                                                        "from", rushSpeed, 
 			                                                        "to", basicSpeed, 
 			                                                        "time", 1f, 
-			                                                        "easyType", iTween.EaseType.linear));
+			                                                        "easeType", iTween.EaseType.linear));
 			
 			if ( isSpeedUP )
 				recoverNormalSpeed();

@@ -9,7 +9,7 @@ public class PlayerControllerCharacterSelect : MonoBehaviour {
 	public string SelectAnimationName = string.Empty; // 選擇動畫
 	public string TouchFootAnimationName = string.Empty; // 鎖砸向地板
 	
-	private void Destroy()
+	private void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners (gameObject);
 	}

@@ -38,7 +38,7 @@ public class RandMap : MonoBehaviour
 	
 	private int bgChangeTime = 2;
 
-	private void Destory()
+	private void OnDestroy()
 	{
 		EventManager.instance.removeAllEventListeners(gameObject);
 	}
@@ -228,7 +228,7 @@ public class RandMap : MonoBehaviour
 				
 				if(ran < 5)				
 				{				
-					
+					itemPrefab = null;
 				}				
 				else 				
 				if(ran < 70)				

@@ -13,7 +13,7 @@ public class ShopSceneGUIReciver : BasicSceneGUIReciver {
 
 		public GameObject AchievementTipPrefab;
 		GameObject achievementTip;
-		private void OnDestory()
+		private void OnDestroy()
 		{
 			EventManager.instance.removeAllEventListeners(gameObject);	
 		}

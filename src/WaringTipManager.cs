@@ -10,6 +10,10 @@ public class WaringTipManager : MonoBehaviour {
 	public Camera NGUICamera ;
 	
 	
+	void OnDestroy () {
+		EventManager.instance.removeAllEventListeners( gameObject );
+	}
+	
 	// Use this for initialization
 	void Start () {
 		EventManager.instance.addEventListener( Events.ON_WARING_EVENT , gameObject , "OnWaringSignal" );

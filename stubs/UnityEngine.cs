@@ -175,7 +175,11 @@ namespace UnityEngine {
 			transform.Attach(null);
 		}
 
+		// OnDestroy goes to each script that has woken, while its object still stands, as in Unity.
 		void MarkDead () {
+			foreach (Component c in comps.ToArray())
+				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.dead)
+					Engine.Call(c, "OnDestroy", null);
 			dead = true;
 			foreach (Component c in comps)
 				c.dead = true;

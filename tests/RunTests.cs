@@ -156,9 +156,10 @@ public class RunTests : GameTest {
 		Recorder speed = Recorder.Listen(Events.GET_PLAYER_SPEED_STATUS_EVENT);
 		Put(6);
 		Put(0, 2, 1.5f);
+		Put(0, 2.5f, 1.5f).GetComponent<ItemCoin>().target = Player;
 		string screen = Run("wait 0.5");
 		Assert.Contains("[Tip(Clone): Attract", screen);
-		Assert.Contains("CoinLabel: 1\n", screen);
+		Assert.Contains("CoinLabel: 2\n", screen);
 
 		Put(7);
 		Assert.Contains("[Tip(Clone): SpeedUp", Run("wait 0.2"));
