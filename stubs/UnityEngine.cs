@@ -178,7 +178,7 @@ namespace UnityEngine {
 		// OnDestroy goes to each script that has woken, while its object still stands, as in Unity.
 		void MarkDead () {
 			foreach (Component c in comps.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.dead)
+				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
 					Engine.Call(c, "OnDestroy", null);
 			dead = true;
 			foreach (Component c in comps)
